@@ -12,7 +12,7 @@ namespace Garsalix.NAppUpdate
 {
     [Serializable]
     [UpdateTaskAlias("silentInstallerUpdate")]
-    public class SilentInstallerUpdateTask : UpdateTaskBase
+    public class SilentInstallerUpdateTask : UpdateTask
     {
         private string _installerDownloadPath;
         private string _localPath;

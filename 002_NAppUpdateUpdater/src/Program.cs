@@ -149,7 +149,11 @@ namespace NAppUpdate.Updater
 
 		private static void Main(string[] args)
 		{
-			System.Console.SetBufferSize(ConsoleBufferWidth, ConsoleBufferHeight);
+			try
+			{
+				System.Console.SetBufferSize(ConsoleBufferWidth, ConsoleBufferHeight);
+			}
+			catch (NotImplementedException){} // Mono's terminal driver can't size the buffer
 			System.Console.SetWindowSize(ConsoleWindowWidth, ConsoleWindowHeight);
 			if (args.Length == 0)
 			{

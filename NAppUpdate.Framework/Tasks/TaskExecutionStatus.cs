@@ -1,0 +1,9 @@
+namespace NAppUpdate.Framework.Tasks
+{
+    public enum TaskExecutionStatus
+    {
+        Successful,
+        Failed,
+        RequiresPrivilegedAppRestart
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace NAppUpdate.Framework
+{
+    public class UpdateProcessFailedException : Exception
+    {
+        public UpdateProcessFailedException(string message)
+            : base(message)
+        {
+        }
+    }
+}
