@@ -10,8 +10,9 @@ namespace NAppUpdate.Tests
 {
     public class UpdaterTests
     {
-        // Starts a program of the test's own folder with mono, stdin closed, and returns all it printed.
-        internal static string Run(string exe, string arguments)
+        // Starts a program of the test's own folder with mono, stdin closed, and returns all it printed;
+        // pathFolder, when given, goes in front of PATH.
+        internal static string Run(string exe, string arguments, string pathFolder = null)
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + arguments)
                 {
@@ -21,6 +22,8 @@ namespace NAppUpdate.Tests
                     StandardOutputEncoding = Encoding.UTF8
                 };
             info.EnvironmentVariables["LANG"] = "C.UTF-8";
+            if (pathFolder != null)
+                info.EnvironmentVariables["PATH"] = pathFolder + Path.PathSeparator + info.EnvironmentVariables["PATH"];
             using (var process = Process.Start(info))
             {
                 process.StandardInput.Close();
@@ -37,6 +40,19 @@ namespace NAppUpdate.Tests
 
             Assert.Contains(Strings.Usage, output);
             Assert.Contains(Strings.PressAnyKey, output);
+        }
+
+        [Fact]
+        public void ABadStartPrintsTheErrorAndEnds()
+        {
+            var missingArgument = Run("NAppUpdate.Updater.exe", "-server . -pipe nobody");
+            var noServer = Run("NAppUpdate.Updater.exe", "-server . -pipe nobody -connectTimeout 200 -shutdownTimeout 200");
+
+            Assert.Contains("][Error] ", missingArgument);
+            Assert.DoesNotContain(Strings.Info020, missingArgument);
+            Assert.Contains(Strings.Info020, noServer);
+            Assert.Contains("][Error] ", noServer);
+            Assert.Contains(Strings.PressAnyKey, noServer);
         }
 
         // MulitLangHelper reads these with XamlReader, so they must be built as plain xaml, not baml.
