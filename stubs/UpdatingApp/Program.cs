@@ -59,7 +59,8 @@ namespace UpdatingApp
                 tasks.Add(task);
             }
 
-            var pipe = "UpdatingApp." + Process.GetCurrentProcess().Id;
+            var processId = Process.GetCurrentProcess().Id;
+            var pipe = "UpdatingApp." + processId;
             using (var pipeServer = new NamedPipeServerStream(pipe, PipeDirection.Out))
             {
                 // The updater shares this terminal, which the shell takes back once this program
@@ -73,7 +74,7 @@ namespace UpdatingApp
                 pipeServer.WaitForConnection();
                 var dto = new NauDto
                     {
-                        ProcessId = Process.GetCurrentProcess().Id,
+                        ProcessId = processId,
                         NauConfiguration = config,
                         UpdateTasks = tasks
                     };
