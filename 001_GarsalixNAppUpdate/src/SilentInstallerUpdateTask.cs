@@ -66,13 +66,16 @@ namespace Garsalix.NAppUpdate
             if (!coldRun)
                 return TaskExecutionStatus.RequiresPrivilegedAppRestart;
 
-            var p = Process.Start("msiexec.exe", "/package \"" + _installerDownloadPath + "\" /quiet /norestart");
-            if (p == null) return TaskExecutionStatus.Failed;
+            using (var p = Process.Start("msiexec.exe", "/package \"" + _installerDownloadPath + "\" /quiet /norestart"))
+            {
+                if (p == null) return TaskExecutionStatus.Failed;
 
-            var completed = p.WaitForExit(60000);
-            if (completed) return TaskExecutionStatus.Successful;
+                var completed = p.WaitForExit(60000);
+                // 3010: installed, a restart is needed (which /norestart leaves to the user)
+                if (completed && (p.ExitCode == 0 || p.ExitCode == 3010)) return TaskExecutionStatus.Successful;
 
-            return TaskExecutionStatus.Failed;
+                return TaskExecutionStatus.Failed;
+            }
         }
 
         public override bool Rollback()

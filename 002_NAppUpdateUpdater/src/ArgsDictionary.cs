@@ -24,7 +24,7 @@ namespace NAppUpdate.Updater
 					case 1:
 						if (strName != null)
 						{
-							Add(strName, regex2.Replace(strParts[0], "$1"));
+							this[strName] = regex2.Replace(strParts[0], "$1");
 							strName = null;
 						}
 						break;

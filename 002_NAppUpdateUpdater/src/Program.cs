@@ -44,7 +44,7 @@ namespace NAppUpdate.Updater
 				}
 				catch(Exception ex)
 				{
-					WriteLine(TraceEventType.Error, ex.Data, ex.Message);
+					WriteLine(TraceEventType.Error, ex.Data, "{0}", ex.Message);
 					return false;
 				}
 			}
@@ -142,13 +142,16 @@ namespace NAppUpdate.Updater
 				}
 				catch (Exception ex)
 				{
-					WriteLine(TraceEventType.Error, ex.Data, ex.Message);
+					WriteLine(TraceEventType.Error, ex.Data, "{0}", ex.Message);
 				}
 			}
 		}
 
 		private static void Main(string[] args)
 		{
+			// a window wider or taller than the new buffer is shrunk first, or SetBufferSize throws
+			System.Console.SetWindowSize(Math.Min(System.Console.WindowWidth, ConsoleWindowWidth),
+			                             Math.Min(System.Console.WindowHeight, ConsoleWindowHeight));
 			try
 			{
 				System.Console.SetBufferSize(ConsoleBufferWidth, ConsoleBufferHeight);
@@ -176,7 +179,7 @@ namespace NAppUpdate.Updater
 			}
 			catch (Exception ex)
 			{
-				WriteLine(TraceEventType.Error, ex.Data, ex.Message);
+				WriteLine(TraceEventType.Error, ex.Data, "{0}", ex.Message);
 			}
 			finally
 			{

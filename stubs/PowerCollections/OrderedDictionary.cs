@@ -1,5 +1,5 @@
 // Stand-in for Wintellect.PowerCollections, which no registry here serves: only the members that
-// ArgsDictionary calls, a dictionary kept in key order whose Add replaces the value of a key it holds.
+// ArgsDictionary calls, a dictionary kept in key order whose Add refuses a key it already holds.
 using System.Collections.Generic;
 
 namespace Wintellect.PowerCollections
@@ -11,11 +11,12 @@ namespace Wintellect.PowerCollections
         public TValue this[TKey key]
         {
             get { return items[key]; }
+            set { items[key] = value; }
         }
 
         public void Add(TKey key, TValue value)
         {
-            items[key] = value;
+            items.Add(key, value);
         }
     }
 }

@@ -18,6 +18,7 @@ namespace NAppUpdate.Tests
             Directory.CreateDirectory(source);
             File.WriteAllText(Path.Combine(source, "setup.msi"), "1");
             File.WriteAllText(Path.Combine(source, "other.msi"), "2");
+            File.WriteAllText(Path.Combine(source, "{empty}.msi"), "");
         }
 
         private static string Stubs([CallerFilePath] string file = "")
@@ -44,12 +45,15 @@ namespace NAppUpdate.Tests
             Assert.Null(FeedUnc());
         }
 
-        [Fact]
-        public void AFailedTaskIsRolledBack()
+        // msiexec.exe not found, or an installer that it refuses (its name a format string's braces)
+        [Theory]
+        [InlineData("setup.msi", false)]
+        [InlineData("{empty}.msi", true)]
+        public void AFailedTaskIsRolledBack(string installer, bool withMsiexec)
         {
-            var output = UpdaterTests.Run("UpdatingApp.exe", source + " setup.msi");
+            var output = UpdaterTests.Run("UpdatingApp.exe", source + " " + installer, withMsiexec ? Stubs() : null);
 
-            var rolledBack = output.IndexOf("task1[setup.msi] - ОК");
+            var rolledBack = output.IndexOf("task1[" + installer + "] - ОК");
             Assert.InRange(rolledBack, 0, output.IndexOf(Strings.Info10));
             Assert.False(Directory.Exists(BackupFolder));
             Assert.Equal(source, FeedUnc());

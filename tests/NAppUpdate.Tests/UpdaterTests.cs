@@ -10,8 +10,8 @@ namespace NAppUpdate.Tests
 {
     public class UpdaterTests
     {
-        // Starts a program of the test's own folder with mono, stdin closed, and returns all it printed;
-        // pathFolder, when given, goes in front of PATH.
+        // Starts a program of the test's own folder with mono, stdin closed, and returns all it printed
+        // within a minute; pathFolder, when given, goes in front of PATH.
         internal static string Run(string exe, string arguments, string pathFolder = null)
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + arguments)
@@ -27,9 +27,10 @@ namespace NAppUpdate.Tests
             using (var process = Process.Start(info))
             {
                 process.StandardInput.Close();
-                var output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                return output;
+                var output = process.StandardOutput.ReadToEndAsync();
+                if (!output.Wait(60000))
+                    process.Kill(); // a program that waits for an updater that never came
+                return output.Result;
             }
         }
 
